@@ -223,6 +223,13 @@ public class main_menu : MonoBehaviour
 				
 				Application.OpenURL("https://play.google.com/store/apps/developer?id=ExampleStudio");
 			}
+			if(GUI.Button(new Rect(730,650,75,75),"",help))
+			{
+				if(PlayerPrefs.GetInt("sound") == 0)
+				audio.PlayOneShot(click_sound);
+				
+				ishelp = true;
+			}
 			
 			if(PlayerPrefs.GetInt("music") == 0)
 			{
@@ -281,6 +288,7 @@ public class main_menu : MonoBehaviour
 			{
 				admobController.SendMessage("ShowInterstitial");
 				admobController.SendMessage("Hide_Banner");
+				loding = true;
 				Application.LoadLevel("Play"); 
 			}
 					
@@ -477,6 +485,9 @@ public class main_menu : MonoBehaviour
 							admobController.SendMessage("ShowInterstitial");
 							admobController.SendMessage("Hide_Banner");
 							
+							PlayerPrefs.SetInt("p1c",Global.p1);
+							PlayerPrefs.SetInt("p2c",Global.p2);
+							loding = true;
 							Application.LoadLevel("Play"); 
 						}
 		}

@@ -9,6 +9,7 @@ public class MenuTests
 {
 	const string practice = "click 100 660", play = "click 100 510", next = "click 1020 730";
 	const string music = "click 840 660", sound = "click 940 660", exit = "click 1040 660";
+	const string overlay = "texture bg 0,0 1280x800\ntexture dark 0,0 1280x800\ntexture lod 540,350 200x100";
 
 	public MenuTests(){ File.Delete("PlayerPrefs.txt"); }
 
@@ -43,6 +44,7 @@ public class MenuTests
 		Assert.Equal(0, Global.mode);
 		Assert.Contains("audio: one shot click_sound\nads: ShowAds\ntexture pbg", f[1]);
 		Assert.Contains("ads: ShowInterstitial\nads: Hide_Banner\nload level Play", f[2]);
+		Assert.Contains(overlay, f[2]);
 	}
 
 	[Fact]
@@ -59,6 +61,8 @@ public class MenuTests
 			Assert.Contains("texture " + flags[9 - i] + " 680,254", f[8]);
 			Assert.Contains("label labelStyle \"Alexandri\"", f[8]);
 			Assert.Contains("ads: ShowInterstitial\nads: Hide_Banner\nload level Play", f[9]);
+			Assert.Contains(overlay, f[9]);
+			Assert.Equal(new[] { Global.p1, Global.p2 }, new[] { PlayerPrefs.GetInt("p1c"), PlayerPrefs.GetInt("p2c") });
 			Assert.Equal(1, Global.mode);
 			Assert.Equal("Alexandri", PlayerPrefs.GetString("p1n", ""));
 			Assert.Equal("Bob", PlayerPrefs.GetString("p2n", ""));
@@ -98,6 +102,14 @@ public class MenuTests
 		Assert.DoesNotContain("quit_bg", f[2]);
 		Assert.StartsWith("click 450 460\nquit", f[4]);
 		Assert.Equal(5, f.Length);
+	}
+
+	[Fact]
+	public void Help_opens_from_the_menu_and_closes_back(){
+		string[] f = Run("click 740 660\nclick 1186 2\n");
+		Assert.Contains("audio: one shot click_sound\ntexture bg 0,0 1280x800\ntexture help_bg", f[1]);
+		Assert.DoesNotContain("btn_play", f[1]);
+		Assert.Contains("button btn_play", f[2]);
 	}
 
 	[Fact]
