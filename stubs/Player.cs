@@ -42,7 +42,7 @@ public static class Player
 		Application.level_asked = null;
 		GameObject.scene.Clear();
 		GameObject root = new GameObject(level);
-		Fill(root.AddComponent<AudioSource>());
+		root.AddComponent<AudioSource>();
 		if(level == "Menu")
 		{
 			Fill(root.AddComponent<main_menu>());

@@ -19,8 +19,7 @@ namespace UnityEngine
 		public AudioSource audio { get { return (AudioSource)gameObject.GetComponent(typeof(AudioSource)); } }
 	}
 
-	public class Behaviour : Component {}
-	public class MonoBehaviour : Behaviour {}
+	public class MonoBehaviour : Component {}
 
 	public class GameObject : Object
 	{
