@@ -107,9 +107,11 @@ public class main_menu : MonoBehaviour
 			isplay = false;
 			ishelp = false;
 			isquit = false;
+			// The splash stays up for three seconds, then udfstart brings the menu.
+			Invoke("udfstart", 3);
 		}
-		
-		udfstart();
+		else
+			udfstart();
 		
 		Handheld.StopActivityIndicator();
 		

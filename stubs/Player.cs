@@ -1,10 +1,12 @@
 // Stand-in for the Unity player, the program's start. It builds the two levels in code as the
-// editor would, calls Start on every component, then runs one frame a line of standard input:
+// editor would, calls Start on every component and draws, waits out the calls put off with Invoke
+// (drawing after each), then runs one frame a line of standard input:
 // `click X Y` (a tap at screen pixel X,Y), `type TEXT` (keys typed) or an empty line. Each frame
 // runs OnGUI with that input, then again to repaint, which prints what is drawn. Optional
 // arguments WIDTH HEIGHT set the screen size (1280x800 by default).
 using System;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 
 public static class Player
@@ -53,6 +55,17 @@ public static class Player
 			Fill(root.AddComponent<muyic>());
 		foreach(GameObject g in GameObject.scene.ToArray())
 			g.SendMessage("Start");
+		Frame(true);
+		// Time passes only here: each call put off by Invoke runs when due, then the level draws again.
+		while(MonoBehaviour.invoked.Count > 0)
+		{
+			var call = MonoBehaviour.invoked.OrderBy(c => c.due).First();
+			MonoBehaviour.invoked.Remove(call);
+			TimeSpan left = call.due - DateTime.Now;
+			Thread.Sleep(left > TimeSpan.Zero ? left : TimeSpan.Zero);
+			call.target.GetType().GetMethod(call.method).Invoke(call.target, null);
+			Frame(true);
+		}
 	}
 
 	/// Blank placeholders, named after their fields, for the textures, styles and clips.

@@ -19,7 +19,13 @@ namespace UnityEngine
 		public AudioSource audio { get { return (AudioSource)gameObject.GetComponent(typeof(AudioSource)); } }
 	}
 
-	public class MonoBehaviour : Component {}
+	public class MonoBehaviour : Component
+	{
+		/// Calls put off by Invoke: when each is due, and what it calls; the player runs them.
+		internal static List<(DateTime due, MonoBehaviour target, string method)> invoked = new List<(DateTime, MonoBehaviour, string)>();
+
+		public void Invoke(string method, float time){ invoked.Add((DateTime.Now.AddSeconds(time), this, method)); }
+	}
 
 	public class GameObject : Object
 	{
