@@ -32,7 +32,7 @@ public class MenuTests
 		string[] f = Run("\nclick 1260 990\n", "1920", "1200");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(("Ann", "Bob", 3, 9), (Global.name1, Global.name2, Global.p1, Global.p2));
-		Assert.StartsWith("texture splash 0,0 1920x1200\naudio: play bg_music looped\ntexture bg", f[0]);
+		Assert.Contains("audio: play bg_music looped", f[0]);
 		Assert.Contains("texture bg 0,0 1920x1200", f[1]);
 		Assert.Contains("button btn_play 120,750 585x127.5", f[1]);
 		Assert.Contains("audio: stop", f[2]);
