@@ -64,7 +64,7 @@ public class main_menu : MonoBehaviour
 	bool isquit;
 	bool issplash;
 	bool kala;
-	bool loding;
+	bool loading;
 	bool pinfo;
 	bool nam1;
 	bool nam2;
@@ -290,7 +290,7 @@ public class main_menu : MonoBehaviour
 			{
 				admobController.SendMessage("ShowInterstitial");
 				admobController.SendMessage("Hide_Banner");
-				loding = true;
+				loading = true;
 				Application.LoadLevel("Play"); 
 			}
 					
@@ -489,14 +489,14 @@ public class main_menu : MonoBehaviour
 							
 							PlayerPrefs.SetInt("p1c",Global.p1);
 							PlayerPrefs.SetInt("p2c",Global.p2);
-							loding = true;
+							loading = true;
 							Application.LoadLevel("Play"); 
 						}
 		}
 		
 		// Drawn after the chain, so it overlays whichever screen is active. A 200x100 loading
 		// texture is placed at (540, 350).
-		if(loding == true)
+		if(loading == true)
 		{
 			GUI.DrawTexture(new Rect(0, 0, native_width, native_height), bg);
 			GUI.DrawTexture(new Rect(0, 0, native_width, native_height), dark);
